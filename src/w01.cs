@@ -1,10 +1,12 @@
 using System;
+using System.Text;
 namespace cobtoc01
 {
 	class Program
 	{
 		static void Main(string[] args)
 		{
+			Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 			Console.WriteLine("cobtojava (Ver 1.0)");
 			
 			if (args.Length != 1){

@@ -3091,6 +3091,49 @@ namespace cobtoc01 {
    CobolTranslator.Fwrite("w01","",sw);
   }
 
+  static private void proc_evaluateCHK(int kbn,ref string ss) {
+   /* EVALUATE の検査と 文のない WHEN の結合 (when 1 when 2 -> when 1 or 2) */
+   int ix,kx,iw,stm,nsubj,nobj;
+   string[] spx=ss.Split(new char[] {' '}, System.StringSplitOptions.RemoveEmptyEntries);
+   int spi=spx.Length;
+   nsubj=1;
+   for(ix=1;ix<spi;ix++) {
+    if(spx[ix]=="when") {
+     break;
+    }
+    if(spx[ix]=="also") {
+     nsubj++;
+    }
+   }
+   iw=-1;
+   stm=0;
+   nobj=1;
+   for(;ix<spi;ix++) {
+    if(spx[ix]=="when") {
+     if(iw>=0 && stm==0 && nsubj==1) {
+      spx[ix]="or";
+     } else {
+      nobj=1;
+     }
+     iw=ix;
+     stm=0;
+     continue;
+    }
+    kx=VerbTables.Hyop_srh(spx[ix]);
+    if(kx>0 && kx<80) {
+     stm=1;
+    }
+    if(stm==0 && spx[ix]=="also") {
+     nobj++;
+     if(nobj>nsubj) {
+      System.Console.WriteLine("proc_evaluateCHK ERR! "+ss);
+      System.Environment.Exit(0);
+     }
+    }
+   }
+   ss=String.Join(" ",spx);
+  }
+
   static private void proc_evaluate(int kbn,ref string ss) {
    /* EVALUATE を if/Elsif/else に変換 */
    string swk="",sobj,sstm="",scond="";
@@ -3628,6 +3671,19 @@ namespace cobtoc01 {
     ThruEndNames[Rtn_idx]=ss;
    }
    sx=ss;
+  }
+
+  public static void perform_func_set() {
+   /* PERFORM 範囲ごとに static メソッドを作る */
+   string[] spa;
+   perform_addr();
+   for(int ix=1;ix<=Rtn_idx;ix++) {
+    if((string)Hzthru[ix]=="*") {
+     continue;
+    }
+    spa=((string)Hpaddr[ix]).Split(new char[] {':'});
+    perform_func_new(int.Parse(spa[0]),int.Parse(spa[1]),(string)Hpaddr[ix],(string)Hpthru[ix],ix);
+   }
   }
 
   static private void perform_func_new(int si,int ei,string paddr,string pthru,int xi) {
