@@ -712,7 +712,7 @@ namespace cobtoc01 {
    int ix=0;
    int iy;
    string sx;
-   string w_alc="",w_alcs,w_bys,w_bef,w_aft;
+   string w_alc="",w_alcs,w_bys,w_bef,w_aft,w_rep;
    string wkbf=z;
    w_bys=z;
    int ppi=0;
@@ -737,7 +737,7 @@ namespace cobtoc01 {
    sx=sx.Replace("^","{");
    sx=sx.Replace("~","}");
    wkbf+=sx;
-   w_bys=wkbf;
+   w_rep=wkbf;
    for(iy=0;iy<ppi;iy++) {
     if(dp1[iy]=="all" ||dp1[iy]=="leading" ||dp1[iy]=="first") {
      w_alc=w_alcs=w_bef=w_aft="";
@@ -761,7 +761,7 @@ namespace cobtoc01 {
       }
      }
      replacing_set(ref wkbf,sir,w_alc,w_alcs,w_bys,w_bef,w_aft);
-     w_bys+=wkbf;
+     w_rep+=wkbf;
      for(ix=iy+4;ix<ppi;ix++) {
       if(dp1[ix]=="all" ||dp1[ix]=="leading" 
        ||dp1[ix]=="first"||dp1[ix]=="characters") { //他に文字の置き換え
@@ -784,7 +784,7 @@ namespace cobtoc01 {
         }
        }
        replacing_set(ref wkbf,sir,w_alc,w_alcs,w_bys,w_bef,w_aft);
-       w_bys+=wkbf;
+       w_rep+=wkbf;
        continue;
       }
      }//for ix
@@ -808,11 +808,11 @@ namespace cobtoc01 {
       }
      }
      replacing_set(ref wkbf,sir,w_alc,w_alcs,w_bys,w_bef,w_aft);
-     w_bys+=wkbf;
+     w_rep+=wkbf;
      continue;
     }
    }//for
-   CobolTranslator.Fwrite("w01","",w_bys);
+   CobolTranslator.Fwrite("w01","",w_rep);
    Insp_idx++;
   }
 
