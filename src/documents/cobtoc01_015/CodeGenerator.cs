@@ -3706,11 +3706,7 @@ namespace cobtoc01 {
      sw=sw+"static void "+spt[0]+"()\r\n{\r\n"+sline;
      CobolTranslator.Hout3[CobolTranslator.Hout3ix++]=sw;
     } else if(ix==ei) {
-     if(sline.IndexOf("}")<0) {
-      sw=sline+"}\r\n";
-     } else {
-      sw=sline;
-     }
+     sw=sline+"}\r\n";
      CobolTranslator.Hout3[CobolTranslator.Hout3ix++]=sw;
     } else {
      CobolTranslator.Hout3[CobolTranslator.Hout3ix++]=sline;
