@@ -31,9 +31,7 @@ namespace cobtoc01.Tests
       [Fact]
       public void AnAlphanumericReceiverStopsTheRun()
       {
-         Translation t = Translation.Of("add 1 to ws_s");
-         Assert.Contains("proc_add ERR! PIC? ws_s", t.Output);
-         Assert.Null(t.Java);
+         Translation.AssertStops("proc_add ERR! PIC? ws_s", "add 1 to ws_s");
       }
 
       [Fact]
@@ -56,9 +54,7 @@ namespace cobtoc01.Tests
       [Fact]
       public void ASizeErrorWithoutItsScopeTerminatorStopsTheRun()
       {
-         Translation t = Translation.Of("add 1 to ws_a on size error display \"ovf\"");
-         Assert.Contains("size_error ERR!? END-XXX", t.Output);
-         Assert.Null(t.Java);
+         Translation.AssertStops("size_error ERR!? END-XXX", "add 1 to ws_a on size error display \"ovf\"");
       }
    }
 }

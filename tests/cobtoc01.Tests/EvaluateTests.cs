@@ -23,9 +23,7 @@ namespace cobtoc01.Tests
       [Fact]
       public void MoreObjectsThanSubjectsStopTheRun()
       {
-         Translation t = Translation.Of("evaluate ws_a when 1 also 2 display \"x\" end_evaluate");
-         Assert.Contains("proc_evaluateCHK ERR! evaluate ws_a when 1 also 2", t.Output);
-         Assert.Null(t.Java);
+         Translation.AssertStops("proc_evaluateCHK ERR! evaluate ws_a when 1 also 2", "evaluate ws_a when 1 also 2 display \"x\" end_evaluate");
       }
    }
 }

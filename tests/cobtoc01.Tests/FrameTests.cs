@@ -32,10 +32,7 @@ namespace cobtoc01.Tests
       [Fact]
       public void AParagraphNamedTwiceStopsTheRun()
       {
-         Translation t = Translation.Of("_p_a", "display \"a\"", "_p_a", "display \"b\"");
-         Assert.Contains("open_read_parse", t.Output);
-         Assert.Contains("すでにあります", t.Output);
-         Assert.Null(t.Java);
+         Translation.AssertStops("open_read_parse 節、段落名すでにあります？ _p_a", "_p_a", "display \"a\"", "_p_a", "display \"b\"");
       }
    }
 }

@@ -61,9 +61,7 @@ namespace cobtoc01.Tests
             "ws_a=tbl_key[ws_i-3];  Set(\"ws_a\",ws_a);\n" +
             "ws_a=mtx[ws_i-1][ws_b-1];  Set(\"ws_a\",ws_a);\n", t.Code);
 
-         t = Translation.Of("move mtx ( ws_i ) to ws_a");
-         Assert.Contains("array_set2 ERR!", t.Output);
-         Assert.Null(t.Java);
+         Translation.AssertStops("array_set2 ERR!", "move mtx ( ws_i ) to ws_a");
       }
    }
 }

@@ -47,11 +47,9 @@ namespace cobtoc01.Tests
       [Fact]
       public void CrossingRangesStopTheRun()
       {
-         Translation t = Translation.Of(
+         Translation.AssertStops("perform_addr ERR!",
             "_p_main", "perform p_a thru p_b", "perform p_b thru p_c",
             "_p_a", "add 1 to ws_a", "_p_b", "add 1 to ws_b", "_p_c", "add 1 to ws_c");
-         Assert.Contains("perform_addr ERR!", t.Output);
-         Assert.Null(t.Java);
       }
    }
 }

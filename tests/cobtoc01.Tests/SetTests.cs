@@ -14,9 +14,7 @@ namespace cobtoc01.Tests
       [Fact]
       public void SetToOnStopsTheRun()
       {
-         Translation t = Translation.Of("set ws_a to on");
-         Assert.Contains("proc_set スイッチＯＮ，ＯＦＦ、変換できません", t.Output);
-         Assert.Null(t.Java);
+         Translation.AssertStops("proc_set スイッチＯＮ，ＯＦＦ、変換できません", "set ws_a to on");
       }
    }
 }

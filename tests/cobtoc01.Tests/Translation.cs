@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using Xunit;
 
 namespace cobtoc01.Tests
 {
@@ -54,6 +55,14 @@ namespace cobtoc01.Tests
       public static Translation Of(params String[] procedure)
       {
          return Input(Data + "procedure division\n" + String.Join("\n", procedure) + "\n^java~=\n" + Template);
+      }
+
+      // 変換できない文: その表示が出て、dd.java は書かれない
+      public static void AssertStops(String message, params String[] procedure)
+      {
+         Translation t = Of(procedure);
+         Assert.Contains(message, t.Output);
+         Assert.Null(t.Java);
       }
 
       public static Translation Input(String text)
