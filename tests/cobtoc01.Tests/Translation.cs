@@ -54,7 +54,10 @@ namespace cobtoc01.Tests
       // 手続き部の行 (1 行 1 文) を標準のデータ項目とテンプレートで変換する
       public static Translation Of(params String[] procedure)
       {
-         return Input(Data + "procedure division\n" + String.Join("\n", procedure) + "\n^java~=\n" + Template);
+         String folder = NewFolder();
+         File.WriteAllText(Path.Combine(folder, "in.txt"), Data + "procedure division\n" + String.Join("\n", procedure) + "\n^java~=\n" + Template,
+            Encoding.GetEncoding("Shift_JIS"));
+         return Start(folder, "in.txt");
       }
 
       // 変換できない文: その表示が出て、dd.java は書かれない
@@ -63,13 +66,6 @@ namespace cobtoc01.Tests
          Translation t = Of(procedure);
          Assert.Contains(message, t.Output);
          Assert.Null(t.Java);
-      }
-
-      public static Translation Input(String text)
-      {
-         String folder = NewFolder();
-         File.WriteAllText(Path.Combine(folder, "in.txt"), text, Encoding.GetEncoding("Shift_JIS"));
-         return Start(folder, "in.txt");
       }
 
       public static String NewFolder()
