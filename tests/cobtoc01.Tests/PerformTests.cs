@@ -45,6 +45,19 @@ namespace cobtoc01.Tests
       }
 
       [Fact]
+      public void UnknownParagraphIsWarnedAndPassedOver()
+      {
+         Translation t = Translation.Of("_p", "perform nowhere", "perform q", "_q", "display \"q\"");
+         Assert.Contains("perf_sub_name 節、段落名ない？ 0 _nowhere", t.Output);
+         Assert.NotNull(t.Java);
+         int endMain = t.Code.IndexOf("} //end main");
+         int call = t.Code.IndexOf("\n_q();\n");
+         Assert.True(call > 0 && call < endMain, t.Java);
+         Assert.True(endMain < t.Code.IndexOf("static void _q()\n"), t.Java);
+         Assert.DoesNotContain("_nowhere", t.Java);
+      }
+
+      [Fact]
       public void CrossingRangesStopTheRun()
       {
          Translation.AssertStops("perform_addr ERR!",

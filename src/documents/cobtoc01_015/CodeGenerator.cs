@@ -3676,6 +3676,11 @@ namespace cobtoc01 {
   public static void perform_func_set() {
    /* PERFORM 範囲ごとに static メソッドを作る */
    string[] spa;
+   for(int ix=1;ix<=Rtn_idx;ix++) {
+    if(Hpthru[ix]==null) {
+     Hzthru[ix]="*"; /* 名前のない範囲（段落名ない？）は飛ばす */
+    }
+   }
    perform_addr();
    for(int ix=1;ix<=Rtn_idx;ix++) {
     if((string)Hzthru[ix]=="*") {
