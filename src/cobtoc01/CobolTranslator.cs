@@ -57,6 +57,10 @@ namespace cobtoc01
             {
                break;
             }
+            if (tmp.Length < 2)
+            {
+               continue;
+            }
             if (tmp[0] == '^' && tmp[1] == '_')
             {
               // PERLで変数へ値をセットします
@@ -125,6 +129,10 @@ namespace cobtoc01
             if (tmp[0] == '~' && tmp[1] == '<')
             {
                Cr_rn = 1;
+            }
+            if (Apro_ix == Apro.Length)
+            {
+               Array.Resize(ref Apro, Apro.Length * 2);
             }
             Apro[Apro_ix] = tmp;
             Apro_ix++;
@@ -290,7 +298,7 @@ namespace cobtoc01
                   //
                   //ダブルクォート文字だけ
                   //
-                  WKA = W1.Split(new char[] { '"' }, StringSplitOptions.RemoveEmptyEntries);
+                  WKA = W1.Substring(0, W1.Length - ss).Split('"');
                   kk = WKA.Length;
                   for (ii = 0; ii < kk; ii = ii + 2)
                   {
@@ -678,6 +686,7 @@ namespace cobtoc01
          {
             if (AA[n] == "{")
             {
+               ff = -1;
                T1 = AA[n - 1];
                W2 = "(";
                AA[n] = "";
@@ -1305,6 +1314,7 @@ namespace cobtoc01
                swSYS2.WriteLine(W2);
                W2 = "";
                swSYS2.WriteLine(W2);
+               dbFlg = 0;
                foreach (String KEY in CodeGenerator.Htabl.Keys)
                {
                   if (dbFlg == 0)

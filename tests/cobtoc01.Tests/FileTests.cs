@@ -15,7 +15,8 @@ namespace cobtoc01.Tests
             "rewrite mst_rec",
             "delete mstfile",
             "start mstfile key >= mst_key",
-            "close infile outfile mstfile");
+            "close infile outfile mstfile",
+            "open extend outfile");
          Assert.Contains("static String _TABL01 = \"table_name\"; //mstfile\n", t.Code);
          Assert.Contains(
             "dd_(); //Constructor\n" +
@@ -34,6 +35,8 @@ namespace cobtoc01.Tests
             "_Inv=fd.DeleteI(\"mstfile\");\n" +
             "_Inv=fd.StartI(\"mstfile\",\">=\",\"mst_key\");\n" +
             "fd.Close(\"infile\");\nfd.Close(\"outfile\");\nfd.Close(\"mstfile\");\n" +
+            "String outfile=\"c:\\\\xxxx\\\\outfile.txt\"; //open output\n" +
+            "fd.Open(\"ext\",\"outfile\",outfile);\n" +
             "fd.UnConnect(); //-> main 最後\n" +
             "} //end main\n", t.Code);
       }

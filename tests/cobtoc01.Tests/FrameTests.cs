@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Xunit;
 
 namespace cobtoc01.Tests
@@ -27,6 +29,16 @@ namespace cobtoc01.Tests
          int method = t.Code.IndexOf("static void _p_a()\n{\n//_p_a:\nws_b=1;  Set(\"ws_b\",ws_b);\n}\n");
          Assert.True(0 <= table && table < main && main < constructor && constructor < procedure && procedure < endMain && endMain < method, t.Java);
          Assert.Contains("if (ws_a > 1)\n{\nSystem.out.println(\"multi\");\n}\n_p_a();\n//_p_a:\n", t.Code);
+      }
+
+      [Fact]
+      public void BlankAndOneCharacterLinesAmongTheDataItemsArePassedOver()
+      {
+         String folder = Translation.NewFolder();
+         File.WriteAllText(Path.Combine(folder, "in.txt"),
+            "^+prog\n\n^_ws_a 77|9(4)|0|0|+|0|0|4|0|20\n^\nprocedure division\nmove 1 to ws_a\n^java~=\n" + Translation.Template);
+         Translation t = Translation.Start(folder, "in.txt");
+         Assert.Contains("dd_(); //Constructor\nws_a=1;  Set(\"ws_a\",ws_a);\n", t.Code);
       }
 
       [Fact]

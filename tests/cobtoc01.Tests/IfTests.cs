@@ -30,11 +30,13 @@ namespace cobtoc01.Tests
          Translation t = Translation.Of(
             "if ws_a + 1 > ws_b and < 10 display \"x\" end_if",
             "if ( ws_a = 1 or ws_b = 2 ) and ws_a * 2 > ws_b display \"y\" end_if",
-            "if ws_a ** 2 > 9 display \"z\" end_if");
+            "if ws_a ** 2 > 9 display \"z\" end_if",
+            "if ws_a > function_ length ( ws_s ) display \"f\" end_if");
          Assert.Contains(
             "if (ws_a+1 > ws_b && ws_a+1 < 10)\n{\nSystem.out.println(\"x\");\n}\n" +
             "if (( ws_a == 1 || ws_b == 2 ) && ws_a*2 > ws_b)\n{\nSystem.out.println(\"y\");\n}\n" +
-            "if (Math.pow(ws_a,2) > 9)\n{\nSystem.out.println(\"z\");\n}\n", t.Code);
+            "if (Math.pow(ws_a,2) > 9)\n{\nSystem.out.println(\"z\");\n}\n" +
+            "if (ws_a > function_length(ws_s))\n{\nSystem.out.println(\"f\");\n}\n", t.Code);
       }
    }
 }

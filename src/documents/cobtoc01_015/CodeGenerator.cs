@@ -416,7 +416,7 @@ namespace cobtoc01 {
     fnm+=sw;
    }
 
-   if(imod=="out"||imod=="extend") {
+   if(imod=="out"||imod=="ext") {
     sw=String.Format("{0}String outfile=\"c:\\\\xxxx\\\\{1}.txt\"; //open output\r\n",IndentLevel0,fil);
     fnm+=sw;
     sw=String.Format("{0}fd.Open(\"{1}\",\"{2}\",{3});\r\n",IndentLevel0,imod,fil,"outfile");
@@ -1054,7 +1054,7 @@ namespace cobtoc01 {
    ss=String.Join(" ",spx);
 
    ss=ss.Replace("Elsif "," "); //elsifは１回目のif文でひっかかるため
-   ss=ss.Replace("if "," ");
+   ss=(" "+ss).Replace(" if "," ");
    ss=ss.Replace(" is "," ");
    ss=ss.Replace(" then "," ");
    ss=ss.Replace(" equal to "," equal ");
@@ -1258,6 +1258,7 @@ namespace cobtoc01 {
    for(int zb=0;zb<spi2;zb++) {
     if(sp1[zb]=="function_") {
      tar=zb;
+     tary=spi2-1;
      for(int zc=zb+1;zc<spi2;zc++) {
       if(sp1[zc].IndexOf("^^")>=0 || sp1[zc]=="and" || sp1[zc]=="or") {
        tary=zc-1;
@@ -1912,7 +1913,7 @@ namespace cobtoc01 {
        }
        ys=String.Format("{0} - ({1})",yfbx,wkd);
        CobolTranslator.suji_chk_arith(CobolTranslator.PictureClause,CobolTranslator._Type,ref ys);
-       sfg=String.Format("{0} = {1} - ({2}); {3}\r\n",spx1[iy],yfbx,wkd,tuka);
+       sfg=String.Format("{0} = {1}; {2}\r\n",spx1[iy],ys,tuka);
        sp=sp+IndentLevel1+sfg;
       }
       if(SB_GGW==1) {
@@ -3950,13 +3951,14 @@ namespace cobtoc01 {
    /* ACCEPT 一意名 */
    string[] spx=ss.Split(new char[] {' '}, System.StringSplitOptions.RemoveEmptyEntries);
    string sname=spx[1];
+   string sfrom=spx[spx.Length-1]; /* FROM の後 */
    string sw;
    bool kbn2;
    if_depxx(0);
-   if(sname=="date" || sname=="day" || sname=="day-of-week" || sname=="day_of_week") {
+   if(sfrom=="date" || sfrom=="day" || sfrom=="day-of-week" || sfrom=="day_of_week") {
     return;
    }
-   if(sname=="time") {
+   if(sfrom=="time") {
     return;
    }
    sw="";
@@ -3990,7 +3992,7 @@ namespace cobtoc01 {
     spq[ix]=spq[ix].Replace("display","");
     spq[ix]=spq[ix].Replace("with","");
     if(spq[ix].IndexOf("no ")>=0 && spq[ix].IndexOf(" advancing")>=0) {
-     spq[ix]=spq[ix].Replace("no","");
+     spq[ix]=spq[ix].Replace(" no "," ");
      spq[ix]=spq[ix].Replace("advancing","");
      noadv=1;
     }
