@@ -3286,7 +3286,7 @@ namespace cobtoc01 {
    int[] bpos=new int[NKOMOKU];
    int[] upos=new int[NKOMOKU];
    sout="";
-   for(ix=0;ix<150;ix++) {
+   for(ix=0;ix<NKOMOKU;ix++) {
     kind[ix]=kpos[ix]=apos[ix]=0;
    }
    for(ix=0;ix<10;ix++) {
