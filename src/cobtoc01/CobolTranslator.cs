@@ -194,12 +194,8 @@ namespace cobtoc01
       public static void open_read_parse()
       {
          String W1 = "";
-         int i, j, k, l, ii, kk, ll, ss, mm, nn;
-         int kakko, minus, plus;
+         int i, ii, kk, ll, ss;
          String[] WKA;
-         String[] WKB;
-         int iii, zzz, len, apos, apos2;
-         String[] aa;
          String data;
          //
          //podulus 名(パラグラフ名)
@@ -607,7 +603,7 @@ namespace cobtoc01
          String RW = "";
          String[] AA;
          String[] BB;
-         int n, i, j, k;
+         int n, i;
          String sx2;
          int rr=0;
          if (sx.IndexOf("(") < 0 || sx.IndexOf(")") < 0)
@@ -676,7 +672,6 @@ namespace cobtoc01
          {
             return;
          }
-         int f;
          String W2;
          AA = sx.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
          rr = AA.Length;
@@ -766,12 +761,9 @@ namespace cobtoc01
          int i;
          int A1;
          int n;
-         String W1,W2;
+         String W1;
          String WW;
          String RW="";
-         int kakko;
-         int comma=0;
-         String[] A;
 
          if (sx.IndexOf("(") < 0 || sx.IndexOf(")") < 0)
          {
@@ -1078,7 +1070,6 @@ namespace cobtoc01
 
       public static void Ftext_f(String file, String kbn)
       {
-         int i;
          String W1;
          if (Out_F_open == 1)
          {
@@ -1227,9 +1218,7 @@ namespace cobtoc01
          Hashtable H_str = new Hashtable();
          Hashtable H_end = new Hashtable();
 
-         int W3;
          int WWW;
-         int W4;
          WW = 0;
          for (;;)
          {
