@@ -465,12 +465,12 @@ namespace cobtoc01 {
    wkbf=wkbf.Replace("not invalid","n^invalid");
    wkbf=wkbf.Replace("equal to","equal");
    wkbf=wkbf.Replace("greater than","greater");
-   wkbf=wkbf.Replace("not lesa than","not lesa");
+   wkbf=wkbf.Replace("not less than","not less");
    wkbf=wkbf.Replace("greater or equal",">=");
    wkbf=wkbf.Replace("equal","=");
    wkbf=wkbf.Replace("greater",">");
    wkbf=wkbf.Replace("not <",">=");
-   wkbf=wkbf.Replace("not lesa",">=");
+   wkbf=wkbf.Replace("not less",">=");
 
 
    do {

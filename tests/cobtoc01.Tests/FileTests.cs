@@ -40,5 +40,12 @@ namespace cobtoc01.Tests
             "fd.UnConnect(); //-> main 最後\n" +
             "} //end main\n", t.Code);
       }
+
+      [Fact]
+      public void StartKeyNotLessThanIsGreaterOrEqual()
+      {
+         Translation t = Translation.Of("start mstfile key not less than mst_key");
+         Assert.Contains("_Inv=fd.StartI(\"mstfile\",\">=\",\"mst_key\");\n", t.Code);
+      }
    }
 }
